@@ -40,6 +40,30 @@ public class Jobs {
 
 	[Fact]
 	public void J1_MenuPlayLoadsScene1ThroughLoadingScene () {
-		InOrder (Play ("J1-menu-play.txt"), "particles play Liberate_02 Butterfly", "scene LoadingScene", "scene Scene1");
+		InOrder (Play ("menu.txt", "J1-menu-play.txt"), "particles play Liberate_02 Butterfly", "scene LoadingScene", "scene Scene1");
+	}
+
+	[Fact]
+	public void J2_MenuRateUsOpensTheStorePageAndTapsBesideDoNothing () {
+		string output = Play ("menu.txt", "J2-menu-rate.txt");
+		InOrder (output, "scene MainScene", "audio play clickSound", "url https://play.google.com/store/apps/details?id=com.example.funapp&hl=en");
+		Assert.Single (output.Split ('\n'), line => line.StartsWith ("audio play clickSound"));
+	}
+
+	[Fact]
+	public void J3_MenuMoreFunOpensTheDeveloperPage () {
+		InOrder (Play ("menu.txt", "J3-menu-more.txt"), "url https://play.google.com/store/apps/developer?id=Example%20Studio&hl=en");
+	}
+
+	[Fact]
+	public void J12_LastSceneBikeMovesWhileHeldAndHomeGoesToTheMenu () {
+		InOrder (Play ("J12-last-scene.txt"), "audio play single clap", "audio stop single clap",
+			"audio play bikeSound", "background at -2.1 0 scale 1 1 rot 0 sprite on animator on", "tyer at 0 0 scale 1 1 rot 210 sprite on animator on",
+			"audio stop bikeSound", "background at -2.17 0 scale 1 1 rot 0 sprite on animator on", "scene LoadingScene", "scene MainScene");
+	}
+
+	[Fact]
+	public void J13_EscapeInAStageGoesToTheMenu () {
+		InOrder (Play ("J13-escape.txt"), "scene Scene5", "scene MainScene");
 	}
 }
