@@ -66,4 +66,27 @@ public class Jobs {
 	public void J13_EscapeInAStageGoesToTheMenu () {
 		InOrder (Play ("J13-escape.txt"), "scene Scene5", "scene MainScene");
 	}
+
+	[Fact]
+	public void J4_Scene1PlantingEndsInScene2 () {
+		InOrder (Play ("J4-scene1.txt"), "log condition 1", "log condition 2", "particles play seedParticles", "particles play shower_particl1",
+			"particles play Gud (2)", "particles play Gud (3)", "audio play time to decorate the plants", "audio play conveyer-belt",
+			"log count val : 16", "particles play Liberate_02 Butterfly", "scene Scene2");
+	}
+
+	[Fact]
+	public void J5_Scene2HarvestEndsInScene3 () {
+		InOrder (Play ("J5-scene2.txt"), "particles play Gud", "particles play Gud (1)", "audio play cart moving", "audio stop cart moving", "scene Scene3");
+	}
+
+	[Fact]
+	public void J6_Scene3WashingEndsInScene4ThroughLoadingScene () {
+		InOrder (Play ("J6-scene3.txt"), "audio stop water-fall-sound", "audio stop water-fall-sound (1)", "audio stop water-fall-sound (2)",
+			"particles play bubbles_particals", "audio play brush machineSound", "audio stop brush machineSound", "scene LoadingScene", "scene Scene4");
+	}
+
+	[Fact]
+	public void J7_Scene4PeelingEndsInScene5 () {
+		InOrder (Play ("J7-scene4.txt"), "log countProcess1", "log countProcess5", "particles play Gud", "scene Scene5");
+	}
 }
