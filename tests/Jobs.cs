@@ -69,7 +69,7 @@ public class Jobs {
 
 	[Fact]
 	public void J4_Scene1PlantingEndsInScene2 () {
-		InOrder (Play ("J4-scene1.txt"), "log condition 1", "log condition 2", "particles play seedParticles", "particles play shower_particl1",
+		InOrder (Play ("scene1.txt", "J4-scene1.txt"), "log condition 1", "log condition 2", "particles play seedParticles", "particles play shower_particl1",
 			"particles play Gud (2)", "particles play Gud (3)", "audio play time to decorate the plants", "audio play conveyer-belt",
 			"log count val : 16", "particles play Liberate_02 Butterfly", "scene Scene2");
 	}
@@ -88,5 +88,28 @@ public class Jobs {
 	[Fact]
 	public void J7_Scene4PeelingEndsInScene5 () {
 		InOrder (Play ("J7-scene4.txt"), "log countProcess1", "log countProcess5", "particles play Gud", "scene Scene5");
+	}
+
+	[Fact]
+	public void J8_Scene5SlicingEndsInScene6 () {
+		InOrder (Play ("J8-scene5.txt"), "particles play Gud (1)", "audio play cuttingMachineSound", "audio stop cuttingMachineSound",
+			"particles play Gud (1)", "audio play cuttingMachineSound", "audio stop cuttingMachineSound", "scene Scene6");
+	}
+
+	[Fact]
+	public void J9_Scene6SeasoningEndsInScene7ThroughLoadingScene () {
+		InOrder (Play ("J9-scene6.txt"), "particles play Steam", "particles play saltParticles", "particles play black-paperParticles",
+			"particles stop Steam", "particles stop saltParticles", "particles stop black-paperParticles", "scene LoadingScene", "scene Scene7");
+	}
+
+	[Fact]
+	public void J10_Scene7FryingEndsInScene8 () {
+		InOrder (Play ("J10-scene7.txt"), "audio play water-fall-sound", "audio stop water-fall-sound", "audio play fryingSound", "audio stop fryingSound", "scene Scene8");
+	}
+
+	[Fact]
+	public void J11_Scene8PackingEndsInLastScene () {
+		InOrder (Play ("scene8.txt", "J11-scene8.txt"), "log countProcess1", "particles play Gud", "log countProcess2", "particles play Gud (1)",
+			"log countProcess3", "particles play Gud (2)", "scene LastScene");
 	}
 }
