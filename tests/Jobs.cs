@@ -12,7 +12,7 @@ public class Jobs {
 	/// <summary>
 	/// Runs the scripts through a new player and returns what it printed.
 	/// </summary>
-	public static string Play (params string[] scripts) {
+	internal static string Play (params string[] scripts) {
 		StringWriter output = new StringWriter ();
 		TextWriter console = Console.Out;
 		Console.SetOut (output);
@@ -28,7 +28,7 @@ public class Jobs {
 	/// <summary>
 	/// Asserts that the output holds these lines in this order.
 	/// </summary>
-	public static void InOrder (string output, params string[] lines) {
+	internal static void InOrder (string output, params string[] lines) {
 		string[] printed = output.Split ('\n', StringSplitOptions.TrimEntries);
 		int at = 0;
 		foreach (string line in lines) {
@@ -46,7 +46,7 @@ public class Jobs {
 	[Fact]
 	public void J2_MenuRateUsOpensTheStorePageAndTapsBesideDoNothing () {
 		string output = Play ("menu.txt", "J2-menu-rate.txt");
-		InOrder (output, "scene MainScene", "audio play clickSound", "url https://play.google.com/store/apps/details?id=com.example.funapp&hl=en");
+		InOrder (output, "scene MainScene", "audio play clickSound", "particles play Liberate_02 Butterfly", "url https://play.google.com/store/apps/details?id=com.example.funapp&hl=en");
 		Assert.Single (output.Split ('\n'), line => line.StartsWith ("audio play clickSound"));
 	}
 
