@@ -100,7 +100,7 @@ namespace DG.Tweening {
 			return To (t, () => t.position, v => t.position = new Vector3 (v.x, t.position.y, t.position.z), new Vector3 (end, 0, 0), duration);
 		}
 
-		public static Tweener DOMoveY (this Transform t, float end, float duration, bool snapping = false) {
+		public static Tweener DOMoveY (this Transform t, float end, float duration) {
 			return To (t, () => t.position, v => t.position = new Vector3 (t.position.x, v.y, t.position.z), new Vector3 (0, end, 0), duration);
 		}
 
@@ -108,11 +108,11 @@ namespace DG.Tweening {
 			return To (t, () => t.localPosition, v => t.localPosition = v, end, duration);
 		}
 
-		public static Tweener DOLocalMoveX (this Transform t, float end, float duration, bool snapping = false) {
+		public static Tweener DOLocalMoveX (this Transform t, float end, float duration) {
 			return To (t, () => t.localPosition, v => t.localPosition = new Vector3 (v.x, t.localPosition.y, t.localPosition.z), new Vector3 (end, 0, 0), duration);
 		}
 
-		public static Tweener DOLocalMoveY (this Transform t, float end, float duration, bool snapping = false) {
+		public static Tweener DOLocalMoveY (this Transform t, float end, float duration) {
 			return To (t, () => t.localPosition, v => t.localPosition = new Vector3 (t.localPosition.x, v.y, t.localPosition.z), new Vector3 (0, end, 0), duration);
 		}
 
@@ -149,7 +149,7 @@ namespace DG.Tweening {
 		/// <summary>
 		/// Moves to the end position with numJumps arcs of jumpPower height on the way.
 		/// </summary>
-		public static Tweener DOJump (this Transform t, Vector3 end, float jumpPower, int numJumps, float duration, bool snapping = false) {
+		public static Tweener DOJump (this Transform t, Vector3 end, float jumpPower, int numJumps, float duration) {
 			Vector3 start = default;
 			return Add (t, duration, () => start = t.position, p => {
 				float arc = p * numJumps % 1;
