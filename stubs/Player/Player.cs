@@ -3,7 +3,6 @@
 // lines of a script place the objects that a scene hit-tests, turn off what it shows only later
 // and bind its fields. README lists the commands.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
