@@ -58,6 +58,7 @@ public class LastScene : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(Input.GetKey(KeyCode.Escape)){
+			Destroy(GameObject.Find("bgSound"));
 			Application.LoadLevel("MainScene");
 		}
 

@@ -92,6 +92,7 @@ public class Scene1 : MonoBehaviour
         // once before the scene changes.
         if (Input.GetKey(KeyCode.Escape))
         {
+            Destroy(GameObject.Find("bgSound"));
             Application.LoadLevel("MainScene");
         }
         // Set only once the conveyor table has finished moving in. Each frame subtracts 3 degrees

@@ -210,6 +210,7 @@ public class Scene2 : MonoBehaviour
     {
         if (Input.GetKey(KeyCode.Escape))
         {
+            Destroy(GameObject.Find("bgSound"));
             Application.LoadLevel("MainScene");
         }
 

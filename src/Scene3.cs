@@ -24,6 +24,7 @@ public class Scene3 : MonoBehaviour
 		if (Input.GetKey(KeyCode.Escape))
 		{
 			// Polled with GetKey, so the load is requested on every frame the key is held.
+			Destroy(GameObject.Find("bgSound"));
 			Application.LoadLevel("MainScene");
 		}
 		// Turns the wheel 3 degrees per frame, so its speed follows the frame rate.

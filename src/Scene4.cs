@@ -95,6 +95,7 @@ public class Scene4 : MonoBehaviour {
 		// scene changes.
 		if(Input.GetKey(KeyCode.Escape))
 		{
+			Destroy(GameObject.Find("bgSound"));
 			Application.LoadLevel("MainScene");
 		}
 		// The railing and the wheels move only while their flags are set. Each flag is set again

@@ -66,6 +66,7 @@ public class Scene5 : MonoBehaviour {
 		}
 		if (Input.GetKey (KeyCode.Escape)) {
 			// Escape returns to the main scene from any state.
+			Destroy(GameObject.Find("bgSound"));
 			Application.LoadLevel("MainScene");
 		}
 		if(isRailingMove)

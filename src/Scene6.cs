@@ -39,6 +39,7 @@ public class Scene6 : MonoBehaviour {
 		// scene changes.
 		if (Input.GetKey(KeyCode.Escape))
 		{
+            Destroy(GameObject.Find("bgSound"));
             Application.LoadLevel("MainScene");
 		}
 

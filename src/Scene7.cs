@@ -129,6 +129,7 @@ public class Scene7 : MonoBehaviour
         // scene changes.
         if (Input.GetKey(KeyCode.Escape))
         {
+            Destroy(GameObject.Find("bgSound"));
             Application.LoadLevel("MainScene");
         }
         if (isTableWeheelMove)

@@ -90,6 +90,7 @@ public class Scene8 : MonoBehaviour {
 	void Update () {
 
 		if (Input.GetKey (KeyCode.Escape)) {
+			Destroy (GameObject.Find ("bgSound"));
 			Application.LoadLevel ("MainScene");
 		}
 

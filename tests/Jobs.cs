@@ -64,7 +64,8 @@ public class Jobs {
 
 	[Fact]
 	public void J13_EscapeInAStageGoesToTheMenu () {
-		InOrder (Play ("J13-escape.txt"), "scene Scene5", "scene MainScene");
+		InOrder (Play ("J13-escape.txt"), "scene Scene5", "scene MainScene", "bgSound at 0 0 scale 1 1 rot 0 sprite on animator on",
+			"scene LastScene", "scene MainScene", "bgSound at 0 0 scale 1 1 rot 0 sprite on animator on");
 	}
 
 	[Fact]
