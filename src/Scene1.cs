@@ -314,6 +314,7 @@ public class Scene1 : MonoBehaviour
             // belt; 9 and 10 open the second lid pieces; 11 to 16 send pt11 to pt16; 16 then
             // reveals Next.
             countTabs++;
+            int pressedTab = countTabs;
             Debug.Log ("count val : "+countTabs);
             btnTab.GetComponent<SpriteRenderer>().enabled = false;
             btnTab.GetComponent<Animator>().enabled = false;
@@ -358,10 +359,9 @@ public class Scene1 : MonoBehaviour
                 // belt while it moves.
                 GameObject.Find("p" + countTabs).GetComponent<SpriteRenderer>().sortingOrder=15;
                 GameObject.Find("p" + countTabs).transform.DOLocalMove(new Vector3(0.3f,-1.52f, 0f), 1f).OnComplete(delegate () {
-                    // The delegate reads countTabs when it runs, not when it was created. Because
-                    // the button stays off until this point, the value still matches the item that
-                    // was sent.
-                    GameObject.Find("p" + countTabs).transform.DOLocalMove(new Vector3(7.77f,-1.52f, 0f), 2f);
+                    // The delegate reads the count of its own press, not countTabs: the button is
+                    // live again at once after step 8, so the count may have moved on by now.
+                    GameObject.Find("p" + pressedTab).transform.DOLocalMove(new Vector3(7.77f,-1.52f, 0f), 2f);
                     btnTab.GetComponent<SpriteRenderer>().enabled = true;
                     btnTab.GetComponent<Animator>().enabled = true;
                 });
@@ -379,10 +379,10 @@ public class Scene1 : MonoBehaviour
                 GameObject.Find("pt" + countTabs).transform.DOLocalMove(new Vector3(0.3f,-1.52f, 0f), 1f).OnComplete(delegate () {
                     btnTab.GetComponent<SpriteRenderer>().enabled = true;
                     btnTab.GetComponent<Animator>().enabled = true;
-                    GameObject.Find("pt" + countTabs).transform.DOLocalMove(new Vector3(7.77f,-1.52f, 0f), 1.5f);
+                    GameObject.Find("pt" + pressedTab).transform.DOLocalMove(new Vector3(7.77f,-1.52f, 0f), 1.5f);
                     // After the last item, the button moves off screen to x = 10 and Next replaces
                     // it.
-                    if(countTabs == 16)
+                    if(pressedTab == 16)
                     {
                         btnTab.GetComponent<SpriteRenderer>().enabled = false;
                         btnNext.GetComponent<SpriteRenderer>().enabled = true;

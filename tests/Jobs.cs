@@ -72,7 +72,7 @@ public class Jobs {
 	public void J4_Scene1PlantingEndsInScene2 () {
 		InOrder (Play ("scene1.txt", "J4-scene1.txt"), "log condition 1", "log condition 2", "particles play seedParticles", "particles play shower_particl1",
 			"particles play Gud (2)", "particles play Gud (3)", "audio play time to decorate the plants", "audio play conveyer-belt",
-			"log count val : 16", "particles play Liberate_02 Butterfly", "scene Scene2");
+			"log count val : 16", "p8 at 7.77 -1.52 scale 1 1 rot 0 sprite on animator on", "particles play Liberate_02 Butterfly", "scene Scene2");
 	}
 
 	[Fact]
