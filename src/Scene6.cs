@@ -76,9 +76,9 @@ public class Scene6 : MonoBehaviour {
 		pos.z=0;
 
 		Bounds dryerBtn = btnDryer.GetComponent<SpriteRenderer> ().bounds;
-		// The dryer switches on only while the hint hand is visible, and hiding the hand below
-		// makes this fire once.
-		if (dryerBtn.Contains (pos) && GameObject.Find ("indication-hand").GetComponent<SpriteRenderer>().enabled) {
+		// The dryer switches on only while the hint hand is visible, and only once: the hand shows
+		// again for the switch-off.
+		if (dryerBtn.Contains (pos) && !isDryerBtnSelected && GameObject.Find ("indication-hand").GetComponent<SpriteRenderer>().enabled) {
 			isDryerBtnSelected=true;
 			GameObject.Find ("Steam").GetComponent<ParticleSystem> ().Play ();
 			GameObject.Find ("Gud").transform.position = pos;
