@@ -175,8 +175,8 @@ public class Scene3 : MonoBehaviour
 			GameObject.Find("Gud").transform.position = vector;
 			GameObject.Find("Gud").GetComponent<ParticleSystem>().Play();
 			GameObject.Find("sparkleSound").GetComponent<AudioSource>().Play();
-			// A loop count of -1 makes the duster rock forever; it is paused, not killed, when
-			// scrubbing ends.
+			// A loop count of -1 makes the duster rock forever, until it is killed when scrubbing
+			// ends.
 			ShortcutExtensions.DORotate(GameObject.Find("duster").transform, new Vector3(0f, 0f, 70f), 0.3f, RotateMode.Fast).SetLoops(-1);
 			GameObject.Find("clickSound").GetComponent<AudioSource>().Play();
 			GameObject.Find("brush machineSound").GetComponent<AudioSource>().Play();
@@ -204,7 +204,7 @@ public class Scene3 : MonoBehaviour
 											ShortcutExtensions.DOMoveX(GameObject.Find("stand").transform, 8f, 3f, false);
 											this.btnNext.GetComponent<SpriteRenderer>().enabled = true;
 											GameObject.Find("bubbles_particals (1)").GetComponent<ParticleSystem>().Stop();
-											ShortcutExtensions.DOPause(GameObject.Find("duster").transform);
+											ShortcutExtensions.DOKill(GameObject.Find("duster").transform);
 										});
 									});
 								});

@@ -25,7 +25,7 @@ namespace DG.Tweening {
 		internal TweenCallback onPlay, onComplete;
 		internal Action begin;
 		internal Action<float> apply;
-		internal bool paused;
+		internal bool paused, killed;
 		bool started;
 		double elapsed;
 
@@ -33,7 +33,7 @@ namespace DG.Tweening {
 		/// Advances the tween; true when it is over, completed or killed.
 		/// </summary>
 		internal bool Step (double seconds) {
-			if (!target) return true;
+			if (!target || killed) return true;
 			if (paused) return false;
 			elapsed += seconds;
 			if (elapsed < delay - 1e-6) return false;
@@ -173,6 +173,15 @@ namespace DG.Tweening {
 		public static int DOPause (this Component target) {
 			List<Tween> tweens = DOTweenComponent.Of (target);
 			foreach (Tween t in tweens) t.paused = true;
+			return tweens.Count;
+		}
+
+		/// <summary>
+		/// Kills the tweens of this target where they stand, without their callbacks.
+		/// </summary>
+		public static int DOKill (this Component target) {
+			List<Tween> tweens = DOTweenComponent.Of (target);
+			foreach (Tween t in tweens) t.killed = true;
 			return tweens.Count;
 		}
 
