@@ -507,7 +507,7 @@ public class Scene1 : MonoBehaviour
                     this.digger.transform.DOMoveX(-5.85f, 1f).SetDelay(0.5f).OnComplete(delegate () {
                         GameObject.Find("Gud (1)").GetComponent<ParticleSystem>().Play();
                         GameObject.Find("sparkleSound").GetComponent<AudioSource>().Play();
-                        GameObject.Find("arrow2").transform.DOJump(new Vector3(-0.91f, -1.46f, 0f), 0.5f, 1, 1f).SetLoops(-1);
+                        GameObject.Find("arrow2").transform.DOJump(new Vector3(-0.91f, -1.46f, 0f), 0.5f, 1, 1f);
                         this.seedPacket.transform.DOMoveX(-2.68f, 1f).OnComplete(delegate() {
                             GameObject.Find("arrow2").transform.DOJump(new Vector3(GameObject.Find("arrow2").transform.position.x, -1.46f, 0f), 0.5f, 1, 1f).SetLoops(-1);
                             GameObject.Find("arrow2").GetComponent<SpriteRenderer>().enabled = true;
