@@ -63,9 +63,9 @@ public class Scene3 : MonoBehaviour
 			this.wheelBtn1.GetComponent<Animator>().enabled = false;
 			this.wheelBtn2.GetComponent<Animator>().enabled = true;
 			this.wheelBtn1.transform.DORotate(new Vector3(0f, 0f, 90f), 0.3f, RotateMode.Fast);
-			ShortcutExtensions.DOScaleY(GameObject.Find("waterfall1").transform, 2f, 0.5f).OnComplete(delegate()
+			GameObject.Find("waterfall1").transform.DOScaleY(2f, 0.5f).OnComplete(delegate()
 			{
-				ShortcutExtensions.DOScale(GameObject.Find("water-layer").transform, new Vector3(0.3f, 0.3f, 0.3f), 3f).OnComplete(delegate()
+				GameObject.Find("water-layer").transform.DOScale(new Vector3(0.3f, 0.3f, 0.3f), 3f).OnComplete(delegate()
 				{
 					this.wheelBtn1.GetComponent<Animator>().enabled = true;
 				});
@@ -77,7 +77,7 @@ public class Scene3 : MonoBehaviour
 		if (this.wheelBtn1.GetComponent<SpriteRenderer>().bounds.Contains(vector) && this.wheel1Selected && this.wheelBtn1.GetComponent<Animator>().enabled)
 		{
 			this.wheelBtn1.GetComponent<Animator>().enabled = false;
-			ShortcutExtensions.DOScaleY(GameObject.Find("waterfall1").transform, 0f, 0.3f);
+			GameObject.Find("waterfall1").transform.DOScaleY(0f, 0.3f);
 			GameObject.Find("water-fall-sound").GetComponent<AudioSource>().Stop();
 			this.wheelBtn1.transform.DORotate(new Vector3(0f, 0f, 0f), 0.3f, RotateMode.Fast);
 			GameObject.Find("clickSound").GetComponent<AudioSource>().Play();
@@ -98,12 +98,12 @@ public class Scene3 : MonoBehaviour
 			this.wheelBtn2.GetComponent<Animator>().enabled = false;
 			this.wheelBtn3.GetComponent<Animator>().enabled = true;
 			this.wheelBtn2.transform.DORotate(new Vector3(0f, 0f, 90f), 0.3f, RotateMode.Fast);
-			ShortcutExtensions.DOScaleY(GameObject.Find("waterfall2").transform, 2f, 0.5f).OnComplete(delegate()
+			GameObject.Find("waterfall2").transform.DOScaleY(2f, 0.5f).OnComplete(delegate()
 			{
 				// Each gate scales the water layer to a fixed absolute size (0.3, then 0.6, then
 				// 1), so the level depends on which gate was opened, not on how many times water
 				// ran.
-				ShortcutExtensions.DOScale(GameObject.Find("water-layer").transform, new Vector3(0.6f, 0.6f, 0.6f), 3f).OnComplete(delegate()
+				GameObject.Find("water-layer").transform.DOScale(new Vector3(0.6f, 0.6f, 0.6f), 3f).OnComplete(delegate()
 				{
 					this.wheelBtn2.GetComponent<Animator>().enabled = true;
 				});
@@ -117,7 +117,7 @@ public class Scene3 : MonoBehaviour
 			GameObject.Find("clickSound").GetComponent<AudioSource>().Play();
 			GameObject.Find("water-fall-sound (1)").GetComponent<AudioSource>().Stop();
 			this.wheelBtn2.GetComponent<Animator>().enabled = false;
-			ShortcutExtensions.DOScaleY(GameObject.Find("waterfall2").transform, 0f, 0.3f);
+			GameObject.Find("waterfall2").transform.DOScaleY(0f, 0.3f);
 			this.wheelBtn2.transform.DORotate(new Vector3(0f, 0f, 0f), 0.3f, RotateMode.Fast);
 		}
 		if (this.wheelBtn3.GetComponent<SpriteRenderer>().bounds.Contains(vector) && this.wheelBtn3.GetComponent<Animator>().enabled && !this.wheel3Selected)
@@ -130,12 +130,12 @@ public class Scene3 : MonoBehaviour
 			GameObject.Find("water-fall-sound (2)").GetComponent<AudioSource>().Play();
 			this.wheelBtn3.GetComponent<Animator>().enabled = false;
 			this.wheelBtn3.transform.DORotate(new Vector3(0f, 0f, 90f), 0.3f, RotateMode.Fast);
-			ShortcutExtensions.DOScaleY(GameObject.Find("waterfall3").transform, 2f, 0.5f).OnComplete(delegate()
+			GameObject.Find("waterfall3").transform.DOScaleY(2f, 0.5f).OnComplete(delegate()
 			{
-				ShortcutExtensions.DOScale(GameObject.Find("water-layer").transform, new Vector3(1f, 1f, 1f), 3f).OnComplete(delegate()
+				GameObject.Find("water-layer").transform.DOScale(new Vector3(1f, 1f, 1f), 3f).OnComplete(delegate()
 				{
 					this.wheelBtn3.GetComponent<Animator>().enabled = true;
-					ShortcutExtensions.DOScale(GameObject.Find("water-layer-front").transform, new Vector3(1f, 1f, 1f), 3f);
+					GameObject.Find("water-layer-front").transform.DOScale(new Vector3(1f, 1f, 1f), 3f);
 				});
 			});
 		}
@@ -149,7 +149,7 @@ public class Scene3 : MonoBehaviour
 			GameObject.Find("clickSound").GetComponent<AudioSource>().Play();
 			GameObject.Find("water-fall-sound (2)").GetComponent<AudioSource>().Stop();
 			this.wheelBtn3.GetComponent<Animator>().enabled = false;
-			ShortcutExtensions.DOScaleY(GameObject.Find("waterfall3").transform, 0f, 0.3f);
+			GameObject.Find("waterfall3").transform.DOScaleY(0f, 0.3f);
 			GameObject.Find("indication-hand").GetComponent<SpriteRenderer>().enabled = true;
 			this.wheelBtn3.transform.DORotate(new Vector3(0f, 0f, 0f), 0.3f, RotateMode.Fast);
 			this.basketSelected = false;
@@ -170,41 +170,41 @@ public class Scene3 : MonoBehaviour
 		{
 			this.isCleaningProcessStart = true;
 			this.isWheelBtnOn = false;
-			ShortcutExtensions.DOScale(this.wheelBtn4.transform, new Vector3(0.5f, 1f, 0f), 0.1f);
-			ShortcutExtensions.DOScale(GameObject.Find("standWheel").transform, new Vector3(1f, 1f, 1f), 0.1f);
+			this.wheelBtn4.transform.DOScale(new Vector3(0.5f, 1f, 0f), 0.1f);
+			GameObject.Find("standWheel").transform.DOScale(new Vector3(1f, 1f, 1f), 0.1f);
 			GameObject.Find("Gud").transform.position = vector;
 			GameObject.Find("Gud").GetComponent<ParticleSystem>().Play();
 			GameObject.Find("sparkleSound").GetComponent<AudioSource>().Play();
 			// A loop count of -1 makes the duster rock forever, until it is killed when scrubbing
 			// ends.
-			ShortcutExtensions.DORotate(GameObject.Find("duster").transform, new Vector3(0f, 0f, 70f), 0.3f, RotateMode.Fast).SetLoops(-1);
+			GameObject.Find("duster").transform.DORotate(new Vector3(0f, 0f, 70f), 0.3f, RotateMode.Fast).SetLoops(-1);
 			GameObject.Find("clickSound").GetComponent<AudioSource>().Play();
 			GameObject.Find("brush machineSound").GetComponent<AudioSource>().Play();
 			this.wheelBtn4.GetComponent<Animator>().enabled = false;
 			// The stand swings between 2.6 and 5.93 eight times, three seconds a leg, so scrubbing
 			// lasts 24 seconds before the next button appears.
-			ShortcutExtensions.DOMoveX(GameObject.Find("stand").transform, 2.6f, 3f, false).OnComplete(delegate()
+			GameObject.Find("stand").transform.DOMoveX(2.6f, 3f, false).OnComplete(delegate()
 			{
 				GameObject.Find("bubbles_particals (1)").GetComponent<ParticleSystem>().Play();
-				ShortcutExtensions.DOMoveX(GameObject.Find("stand").transform, 5.93f, 3f, false).OnComplete(delegate()
+				GameObject.Find("stand").transform.DOMoveX(5.93f, 3f, false).OnComplete(delegate()
 				{
-					ShortcutExtensions.DOMoveX(GameObject.Find("stand").transform, 2.6f, 3f, false).OnComplete(delegate()
+					GameObject.Find("stand").transform.DOMoveX(2.6f, 3f, false).OnComplete(delegate()
 					{
-						ShortcutExtensions.DOMoveX(GameObject.Find("stand").transform, 5.93f, 3f, false).OnComplete(delegate()
+						GameObject.Find("stand").transform.DOMoveX(5.93f, 3f, false).OnComplete(delegate()
 						{
-							ShortcutExtensions.DOMoveX(GameObject.Find("stand").transform, 2.6f, 3f, false).OnComplete(delegate()
+							GameObject.Find("stand").transform.DOMoveX(2.6f, 3f, false).OnComplete(delegate()
 							{
-								ShortcutExtensions.DOMoveX(GameObject.Find("stand").transform, 5.93f, 3f, false).OnComplete(delegate()
+								GameObject.Find("stand").transform.DOMoveX(5.93f, 3f, false).OnComplete(delegate()
 								{
-									ShortcutExtensions.DOMoveX(GameObject.Find("stand").transform, 2.6f, 3f, false).OnComplete(delegate()
+									GameObject.Find("stand").transform.DOMoveX(2.6f, 3f, false).OnComplete(delegate()
 									{
-										ShortcutExtensions.DOMoveX(GameObject.Find("stand").transform, 5.93f, 3f, false).OnComplete(delegate()
+										GameObject.Find("stand").transform.DOMoveX(5.93f, 3f, false).OnComplete(delegate()
 										{
 											GameObject.Find("brush machineSound").GetComponent<AudioSource>().Stop();
-											ShortcutExtensions.DOMoveX(GameObject.Find("stand").transform, 8f, 3f, false);
+											GameObject.Find("stand").transform.DOMoveX(8f, 3f, false);
 											this.btnNext.GetComponent<SpriteRenderer>().enabled = true;
 											GameObject.Find("bubbles_particals (1)").GetComponent<ParticleSystem>().Stop();
-											ShortcutExtensions.DOKill(GameObject.Find("duster").transform);
+											GameObject.Find("duster").transform.DOKill();
 										});
 									});
 								});
@@ -220,7 +220,7 @@ public class Scene3 : MonoBehaviour
 		if (this.btnNext.GetComponent<SpriteRenderer>().bounds.Contains(vector) && this.btnNext.GetComponent<SpriteRenderer>().enabled)
 		{
 			GameObject.Find("clickSound").GetComponent<AudioSource>().Play();
-			base.Invoke("goToNextScene", 1.5f);
+			Invoke("goToNextScene", 1.5f);
 			GameObject.Find("sparkleSound").GetComponent<AudioSource>().Play();
 		}
 		return true;
@@ -247,19 +247,19 @@ public class Scene3 : MonoBehaviour
 				this.basket.transform.DORotate(new Vector3(0f, 0f, -60f), 0.5f, RotateMode.Fast).OnComplete(delegate()
 				{
 					GameObject.Find("seed_droping-sound").GetComponent<AudioSource>().Play();
-					ShortcutExtensions.DOLocalMove(GameObject.Find("p1").transform, new Vector3(3.01f, 0.45f, 0f), 0.7f, false).OnComplete(delegate()
+					GameObject.Find("p1").transform.DOLocalMove(new Vector3(3.01f, 0.45f, 0f), 0.7f, false).OnComplete(delegate()
 					{
 						GameObject.Find("bubbles_particals").GetComponent<ParticleSystem>().Play();
 					});
 					// Potatoes leave with staggered delays of 0.2 to 1.5 seconds; p8 has the
 					// longest delay, so its completion marks that all eight have landed.
-					TweenSettingsExtensions.SetDelay(ShortcutExtensions.DOLocalMove(GameObject.Find("p2").transform, new Vector3(3.01f, 0.45f, 0f), 0.7f, false), 0.2f);
-					TweenSettingsExtensions.SetDelay(ShortcutExtensions.DOLocalMove(GameObject.Find("p3").transform, new Vector3(3.01f, 0.45f, 0f), 0.7f, false), 0.4f);
-					TweenSettingsExtensions.SetDelay(ShortcutExtensions.DOLocalMove(GameObject.Find("p4").transform, new Vector3(3.01f, 0.45f, 0f), 0.7f, false), 0.6f);
-					TweenSettingsExtensions.SetDelay(ShortcutExtensions.DOLocalMove(GameObject.Find("p5").transform, new Vector3(3.01f, 0.45f, 0f), 0.7f, false), 0.7f);
-					TweenSettingsExtensions.SetDelay(ShortcutExtensions.DOLocalMove(GameObject.Find("p6").transform, new Vector3(3.01f, 0.45f, 0f), 0.7f, false), 1f);
-					TweenSettingsExtensions.SetDelay(ShortcutExtensions.DOLocalMove(GameObject.Find("p7").transform, new Vector3(3.01f, 0.45f, 0f), 0.7f, false), 1.3f);
-					TweenSettingsExtensions.SetDelay(ShortcutExtensions.DOLocalMove(GameObject.Find("p8").transform, new Vector3(3.01f, 0.45f, 0f), 0.7f, false), 1.5f).OnComplete(delegate()
+					GameObject.Find("p2").transform.DOLocalMove(new Vector3(3.01f, 0.45f, 0f), 0.7f, false).SetDelay(0.2f);
+					GameObject.Find("p3").transform.DOLocalMove(new Vector3(3.01f, 0.45f, 0f), 0.7f, false).SetDelay(0.4f);
+					GameObject.Find("p4").transform.DOLocalMove(new Vector3(3.01f, 0.45f, 0f), 0.7f, false).SetDelay(0.6f);
+					GameObject.Find("p5").transform.DOLocalMove(new Vector3(3.01f, 0.45f, 0f), 0.7f, false).SetDelay(0.7f);
+					GameObject.Find("p6").transform.DOLocalMove(new Vector3(3.01f, 0.45f, 0f), 0.7f, false).SetDelay(1f);
+					GameObject.Find("p7").transform.DOLocalMove(new Vector3(3.01f, 0.45f, 0f), 0.7f, false).SetDelay(1.3f);
+					GameObject.Find("p8").transform.DOLocalMove(new Vector3(3.01f, 0.45f, 0f), 0.7f, false).SetDelay(1.5f).OnComplete(delegate()
 					{
 						// Reparenting to the tub makes the potatoes move with it from here on.
 						GameObject.Find("p1").transform.parent = GameObject.Find("tub").transform;
@@ -271,17 +271,17 @@ public class Scene3 : MonoBehaviour
 						GameObject.Find("p7").transform.parent = GameObject.Find("tub").transform;
 						GameObject.Find("p8").transform.parent = GameObject.Find("tub").transform;
 						GameObject.Find("seed_droping-sound").GetComponent<AudioSource>().Stop();
-						ShortcutExtensions.DOLocalMove(GameObject.Find("potatto-layer").transform, new Vector3(0.1246028f, 0.86f, 0f), 3f, false);
+						GameObject.Find("potatto-layer").transform.DOLocalMove(new Vector3(0.1246028f, 0.86f, 0f), 3f, false);
 						this.basket.transform.DORotate(new Vector3(0f, 0f, 0f), 0.5f, RotateMode.Fast).OnComplete(delegate()
 						{
 							GameObject.Find("bubbles_particals").GetComponent<ParticleSystem>().Stop();
 							GameObject.Find("Gud (1)").GetComponent<ParticleSystem>().Play();
 							GameObject.Find("sparkleSound").GetComponent<AudioSource>().Play();
-							ShortcutExtensions.DOMove(this.basket.transform, new Vector3(-3.53f, 0.3689217f, 0f), 0.5f, false).OnComplete(delegate()
+							this.basket.transform.DOMove(new Vector3(-3.53f, 0.3689217f, 0f), 0.5f, false).OnComplete(delegate()
 							{
 								// Parenting to the cart makes the basket leave with it.
 								this.basket.transform.parent = GameObject.Find("cart").transform;
-								ShortcutExtensions.DOMoveX(GameObject.Find("cart").transform, -7.48f, 1f, false).OnComplete(delegate()
+								GameObject.Find("cart").transform.DOMoveX(-7.48f, 1f, false).OnComplete(delegate()
 								{
 									// Arms the brush button and starts the wheel spinning;
 									// isCleaningProcessEnd is set but never read here.
