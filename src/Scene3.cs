@@ -50,12 +50,12 @@ public class Scene3 : MonoBehaviour
 
 	private bool onTouchBegan()
 	{
-		Vector3 vector = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-		vector.z = 0f;
-		if (this.wheelBtn1.GetComponent<SpriteRenderer>().bounds.Contains(vector) && !this.wheel1Selected)
+		Vector3 touchPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+		touchPosition.z = 0f;
+		if (this.wheelBtn1.GetComponent<SpriteRenderer>().bounds.Contains(touchPosition) && !this.wheel1Selected)
 		{
 			this.wheel1Selected = true;
-			GameObject.Find("Gud").transform.position = vector;
+			GameObject.Find("Gud").transform.position = touchPosition;
 			GameObject.Find("Gud").GetComponent<ParticleSystem>().Play();
 			GameObject.Find("sparkleSound").GetComponent<AudioSource>().Play();
 			GameObject.Find("clickSound").GetComponent<AudioSource>().Play();
@@ -74,23 +74,23 @@ public class Scene3 : MonoBehaviour
 		// Runs in the same call as the opening block above, but cannot fire on the opening tap
 		// because that block has just disabled the Animator; the Animator is re-enabled only after
 		// the water-layer tween ends, so closing is possible only once filling finishes.
-		if (this.wheelBtn1.GetComponent<SpriteRenderer>().bounds.Contains(vector) && this.wheel1Selected && this.wheelBtn1.GetComponent<Animator>().enabled)
+		if (this.wheelBtn1.GetComponent<SpriteRenderer>().bounds.Contains(touchPosition) && this.wheel1Selected && this.wheelBtn1.GetComponent<Animator>().enabled)
 		{
 			this.wheelBtn1.GetComponent<Animator>().enabled = false;
 			GameObject.Find("waterfall1").transform.DOScaleY(0f, 0.3f);
 			GameObject.Find("water-fall-sound").GetComponent<AudioSource>().Stop();
 			this.wheelBtn1.transform.DORotate(new Vector3(0f, 0f, 0f), 0.3f, RotateMode.Fast);
 			GameObject.Find("clickSound").GetComponent<AudioSource>().Play();
-			GameObject.Find("Gud").transform.position = vector;
+			GameObject.Find("Gud").transform.position = touchPosition;
 			GameObject.Find("Gud").GetComponent<ParticleSystem>().Play();
 			GameObject.Find("sparkleSound").GetComponent<AudioSource>().Play();
 		}
 		// Gate 2 responds only after gate 1 has been opened, which enables this Animator; the
 		// gates must be worked in order 1, 2, 3.
-		if (this.wheelBtn2.GetComponent<SpriteRenderer>().bounds.Contains(vector) && this.wheelBtn2.GetComponent<Animator>().enabled && !this.wheel2Selected)
+		if (this.wheelBtn2.GetComponent<SpriteRenderer>().bounds.Contains(touchPosition) && this.wheelBtn2.GetComponent<Animator>().enabled && !this.wheel2Selected)
 		{
 			this.wheel2Selected = true;
-			GameObject.Find("Gud").transform.position = vector;
+			GameObject.Find("Gud").transform.position = touchPosition;
 			GameObject.Find("Gud").GetComponent<ParticleSystem>().Play();
 			GameObject.Find("sparkleSound").GetComponent<AudioSource>().Play();
 			GameObject.Find("clickSound").GetComponent<AudioSource>().Play();
@@ -109,9 +109,9 @@ public class Scene3 : MonoBehaviour
 				});
 			});
 		}
-		if (this.wheelBtn2.GetComponent<SpriteRenderer>().bounds.Contains(vector) && this.wheel2Selected && this.wheelBtn2.GetComponent<Animator>().enabled)
+		if (this.wheelBtn2.GetComponent<SpriteRenderer>().bounds.Contains(touchPosition) && this.wheel2Selected && this.wheelBtn2.GetComponent<Animator>().enabled)
 		{
-			GameObject.Find("Gud").transform.position = vector;
+			GameObject.Find("Gud").transform.position = touchPosition;
 			GameObject.Find("Gud").GetComponent<ParticleSystem>().Play();
 			GameObject.Find("sparkleSound").GetComponent<AudioSource>().Play();
 			GameObject.Find("clickSound").GetComponent<AudioSource>().Play();
@@ -120,10 +120,10 @@ public class Scene3 : MonoBehaviour
 			GameObject.Find("waterfall2").transform.DOScaleY(0f, 0.3f);
 			this.wheelBtn2.transform.DORotate(new Vector3(0f, 0f, 0f), 0.3f, RotateMode.Fast);
 		}
-		if (this.wheelBtn3.GetComponent<SpriteRenderer>().bounds.Contains(vector) && this.wheelBtn3.GetComponent<Animator>().enabled && !this.wheel3Selected)
+		if (this.wheelBtn3.GetComponent<SpriteRenderer>().bounds.Contains(touchPosition) && this.wheelBtn3.GetComponent<Animator>().enabled && !this.wheel3Selected)
 		{
 			this.wheel3Selected = true;
-			GameObject.Find("Gud").transform.position = vector;
+			GameObject.Find("Gud").transform.position = touchPosition;
 			GameObject.Find("Gud").GetComponent<ParticleSystem>().Play();
 			GameObject.Find("sparkleSound").GetComponent<AudioSource>().Play();
 			GameObject.Find("clickSound").GetComponent<AudioSource>().Play();
@@ -141,9 +141,9 @@ public class Scene3 : MonoBehaviour
 		}
 		// Closing the third gate is what unlocks the basket: it shows the hint hand and clears
 		// both basket flags, so any closed order that skips this leaves the basket inert.
-		if (this.wheelBtn3.GetComponent<SpriteRenderer>().bounds.Contains(vector) && this.wheel3Selected && this.wheelBtn3.GetComponent<Animator>().enabled)
+		if (this.wheelBtn3.GetComponent<SpriteRenderer>().bounds.Contains(touchPosition) && this.wheel3Selected && this.wheelBtn3.GetComponent<Animator>().enabled)
 		{
-			GameObject.Find("Gud").transform.position = vector;
+			GameObject.Find("Gud").transform.position = touchPosition;
 			GameObject.Find("Gud").GetComponent<ParticleSystem>().Play();
 			GameObject.Find("sparkleSound").GetComponent<AudioSource>().Play();
 			GameObject.Find("clickSound").GetComponent<AudioSource>().Play();
@@ -157,7 +157,7 @@ public class Scene3 : MonoBehaviour
 		}
 		// savedPosition is taken here so a drag that is released before reaching the water snaps
 		// the basket back.
-		if (this.basket.GetComponent<SpriteRenderer>().bounds.Contains(vector) && !this.basketUsed)
+		if (this.basket.GetComponent<SpriteRenderer>().bounds.Contains(touchPosition) && !this.basketUsed)
 		{
 			this.basketSelected = true;
 			GameObject.Find("clickSound").GetComponent<AudioSource>().Play();
@@ -166,13 +166,13 @@ public class Scene3 : MonoBehaviour
 		}
 		// Also starts the brush machine on a tap from any point inside its bounds; the flag blocks
 		// a second start while the eight-leg stand tween chain is running.
-		if (this.wheelBtn4.GetComponent<SpriteRenderer>().bounds.Contains(vector) && !this.isCleaningProcessStart)
+		if (this.wheelBtn4.GetComponent<SpriteRenderer>().bounds.Contains(touchPosition) && !this.isCleaningProcessStart)
 		{
 			this.isCleaningProcessStart = true;
 			this.isWheelBtnOn = false;
 			this.wheelBtn4.transform.DOScale(new Vector3(0.5f, 1f, 0f), 0.1f);
 			GameObject.Find("standWheel").transform.DOScale(new Vector3(1f, 1f, 1f), 0.1f);
-			GameObject.Find("Gud").transform.position = vector;
+			GameObject.Find("Gud").transform.position = touchPosition;
 			GameObject.Find("Gud").GetComponent<ParticleSystem>().Play();
 			GameObject.Find("sparkleSound").GetComponent<AudioSource>().Play();
 			// A loop count of -1 makes the duster rock forever, until it is killed when scrubbing
@@ -217,7 +217,7 @@ public class Scene3 : MonoBehaviour
 		// The next button is only live once its SpriteRenderer is enabled at the end of scrubbing;
 		// each tap schedules another goToNextScene, and the tap itself does not disable the
 		// button.
-		if (this.btnNext.GetComponent<SpriteRenderer>().bounds.Contains(vector) && this.btnNext.GetComponent<SpriteRenderer>().enabled)
+		if (this.btnNext.GetComponent<SpriteRenderer>().bounds.Contains(touchPosition) && this.btnNext.GetComponent<SpriteRenderer>().enabled)
 		{
 			GameObject.Find("clickSound").GetComponent<AudioSource>().Play();
 			Invoke("goToNextScene", 1.5f);
@@ -228,13 +228,13 @@ public class Scene3 : MonoBehaviour
 
 	private void onTouchMoved()
 	{
-		Vector3 vector = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-		vector.z = 0f;
+		Vector3 touchPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+		touchPosition.z = 0f;
 		// Only a drag that began on the basket moves it; basketUsed stops further drags once it
 		// has tipped.
 		if (this.basketSelected && !this.basketUsed)
 		{
-			this.basket.transform.position = vector;
+			this.basket.transform.position = touchPosition;
 			// The drop counts when the basket's sprite covers the front water layer's pivot, not
 			// when the two sprites merely overlap.
 			if (this.basket.GetComponent<SpriteRenderer>().bounds.Contains(GameObject.Find("water-layer-front").transform.position))
@@ -303,8 +303,8 @@ public class Scene3 : MonoBehaviour
 	/// </summary>
 	private void onTouchEnded()
 	{
-		Vector3 vector = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-		vector.z = 0f;
+		Vector3 touchPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+		touchPosition.z = 0f;
 		if (this.basketSelected && !this.basketUsed)
 		{
 			this.basketSelected = false;

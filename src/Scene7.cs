@@ -161,14 +161,14 @@ public class Scene7 : MonoBehaviour
     /// </summary>
     bool onTouchBegan()
     {
-        Vector3 vector3 = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-        vector3.z = 0f;
+        Vector3 touchPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        touchPosition.z = 0f;
         // The last condition tests that the component exists, not that it is enabled, so the hand
         // being hidden does not block the tap.
-        if (btnOff.GetComponent<SpriteRenderer>().bounds.Contains(vector3) && !isOilBtnOff && GameObject.Find("indication-hand").GetComponent<SpriteRenderer>())
+        if (btnOff.GetComponent<SpriteRenderer>().bounds.Contains(touchPosition) && !isOilBtnOff && GameObject.Find("indication-hand").GetComponent<SpriteRenderer>())
         {
             isOilBtnOff = true;
-            GameObject.Find("Gud").transform.position = vector3;
+            GameObject.Find("Gud").transform.position = touchPosition;
             GameObject.Find("Gud").GetComponent<ParticleSystem>().Play();
             GameObject.Find("sparkleSound").GetComponent<AudioSource>().Play();
             GameObject.Find("clickSound").GetComponent<AudioSource>().Play();
@@ -190,10 +190,10 @@ public class Scene7 : MonoBehaviour
         }
         // The On sprite overlaps the Off one at the same place. isOilBtnOn stays true until the 6s
         // fill ends, so a quick second tap cannot stop the pour early.
-        if (btnOn.GetComponent<SpriteRenderer>().bounds.Contains(vector3) && isOilBtnOff && !isOilBtnOn && GameObject.Find("indication-hand").GetComponent<SpriteRenderer>())
+        if (btnOn.GetComponent<SpriteRenderer>().bounds.Contains(touchPosition) && isOilBtnOff && !isOilBtnOn && GameObject.Find("indication-hand").GetComponent<SpriteRenderer>())
         {
             isOilBtnOn = true;
-            GameObject.Find("Gud").transform.position = vector3;
+            GameObject.Find("Gud").transform.position = touchPosition;
             GameObject.Find("Gud").GetComponent<ParticleSystem>().Play();
             GameObject.Find("sparkleSound").GetComponent<AudioSource>().Play();
             GameObject.Find("clickSound").GetComponent<AudioSource>().Play();
@@ -211,10 +211,10 @@ public class Scene7 : MonoBehaviour
         }
         // This check does not test the hand, so the heater only waits for the oil to stop and the
         // flags to clear.
-        if (heaterBtnOff.GetComponent<SpriteRenderer>().bounds.Contains(vector3) && isOilBtnOn && !isHeaterBtnOff)
+        if (heaterBtnOff.GetComponent<SpriteRenderer>().bounds.Contains(touchPosition) && isOilBtnOn && !isHeaterBtnOff)
         {
             isHeaterBtnOff = true;
-            GameObject.Find("Gud").transform.position = vector3;
+            GameObject.Find("Gud").transform.position = touchPosition;
             GameObject.Find("Gud").GetComponent<ParticleSystem>().Play();
             GameObject.Find("sparkleSound").GetComponent<AudioSource>().Play();
             GameObject.Find("fryingSound").GetComponent<AudioSource>().Play();
@@ -233,11 +233,11 @@ public class Scene7 : MonoBehaviour
             GameObject.Find("light-spring").GetComponent<SpriteRenderer>().DOFade(1f, 5f);
         }
         // Requiring the Animator to be enabled ties this tap to the callback above having run.
-        if (heaterBtnOn.GetComponent<SpriteRenderer>().bounds.Contains(vector3) && heaterBtnOn.GetComponent<Animator>().enabled && isHeaterBtnOff && !isHeaterBtnOn)
+        if (heaterBtnOn.GetComponent<SpriteRenderer>().bounds.Contains(touchPosition) && heaterBtnOn.GetComponent<Animator>().enabled && isHeaterBtnOff && !isHeaterBtnOn)
         {
             isHeaterBtnOn = true;
             GameObject.Find("Steam").GetComponent<ParticleSystem>().Stop();
-            GameObject.Find("Gud").transform.position = vector3;
+            GameObject.Find("Gud").transform.position = touchPosition;
             GameObject.Find("Gud").GetComponent<ParticleSystem>().Play();
             GameObject.Find("sparkleSound").GetComponent<AudioSource>().Play();
             GameObject.Find("fryingSound").GetComponent<AudioSource>().Stop();
@@ -249,7 +249,7 @@ public class Scene7 : MonoBehaviour
         }
         // Nothing latches this block, so each tap on the Next sprite queues another goToNextScene
         // call 1.5s later and plays the sounds again.
-        if (btnNext.GetComponent<SpriteRenderer>().bounds.Contains(vector3) && btnNext.GetComponent<SpriteRenderer>().enabled)
+        if (btnNext.GetComponent<SpriteRenderer>().bounds.Contains(touchPosition) && btnNext.GetComponent<SpriteRenderer>().enabled)
         {
             GameObject.Find("clickSound").GetComponent<AudioSource>().Play();
             Invoke("goToNextScene", 1.5f);
@@ -269,12 +269,12 @@ public class Scene7 : MonoBehaviour
     /// </summary>
     void onTouchMoved()
     {
-        Vector3 vector3 = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-        vector3.z = 0f;
+        Vector3 touchPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        touchPosition.z = 0f;
     }
     void onTouchEnded()
     {
-        Vector3 vector3 = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-        vector3.z = 0f;
+        Vector3 touchPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        touchPosition.z = 0f;
     }
 }
