@@ -466,10 +466,10 @@ public class Scene1 : MonoBehaviour
                     });
                 });
             }
-            Bounds digg2erBounds = digger.GetComponent<SpriteRenderer>().bounds;
+            Bounds diggerBoundsAtSoil2 = digger.GetComponent<SpriteRenderer>().bounds;
             // The second scoop is possible only after pot 1's fill has completed, because
             // isSoil2Picked starts true.
-            if (digg2erBounds.Contains(GameObject.Find("m2").transform.position) && !isSoil2Picked)
+            if (diggerBoundsAtSoil2.Contains(GameObject.Find("m2").transform.position) && !isSoil2Picked)
             {
                 Debug.Log("condition 2");
                 isSoil2Picked = true;
