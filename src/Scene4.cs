@@ -62,21 +62,19 @@ public class Scene4 : MonoBehaviour {
 		// Fixes the width-to-height ratio at 1.5 so the hard-coded world positions below stay on
 		// screen whatever the device shape.
 		Camera.main.aspect =1.5f;
-		DorbeVan.ShowAddBanner((DorbeVan.TeldetixAdPostion)3);
+		DorbeVan.ShowAddBanner(DorbeVan.TeldetixAdPostion.Bottom);
 		for (int i = 0; i < listOfPatato.Count; i++) {
-			GameObject obj1 = listOfPatato[0];
 			GameObject.Find ("conveyer-belt").GetComponent<AudioSource> ().Play ();
 			// When this potato reaches x = -0.067 the off button starts animating and accepts
 			// touches. The wheels and belt sound stop at the same moment.
-			obj1.transform.DOMoveX (-0.067f, 3).OnComplete (() => {
+			listOfPatato[0].transform.DOMoveX (-0.067f, 3).OnComplete (() => {
 				btnOff.GetComponent<Animator>().enabled=true;
 				this.isOffBtnPressed=false;
 				this.isTableWeheelMove=false;
 				GameObject.Find ("conveyer-belt").GetComponent<AudioSource> ().Stop ();
 			});
-			GameObject obj2 = listOfPatato[1];
 			// This potato starts one second later and ends in the slot at x = -2.583.
-			obj2.transform.DOMoveX (-2.583f, 2).SetDelay (1);
+			listOfPatato[1].transform.DOMoveX (-2.583f, 2).SetDelay (1);
 			// Stops the railing scroll at 2.5 s, before the first tween's 3 s end.
 			Invoke("stopRailing",2.5f);
 		}
