@@ -82,7 +82,7 @@ public class Scene2 : MonoBehaviour
                 basket1Used = false;
                 // The short delay lets the conveyor wheel spin briefly after the belt stops.
                 Invoke("stopWheel",0.3f);
-            });;
+            });
 
             movePatato1();
             movePatato2();
@@ -376,7 +376,7 @@ public class Scene2 : MonoBehaviour
                         basket2Selected = false;
                         basket2Used = false;
                         Invoke("stopWheel", 0.3f);
-                    });;
+                    });
 
                     movePatato1();
                     movePatato2();

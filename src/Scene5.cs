@@ -175,7 +175,7 @@ public class Scene5 : MonoBehaviour {
 								GameObject.Find ("pipe").transform.DOLocalMoveY(-0.33f,1f).OnComplete (() => {
 									GameObject.Find ("patato1").transform.DOMoveX(-4.03f,1f);
 									GameObject.Find ("patato2").GetComponent<SpriteRenderer> ().enabled = false;
-									potato2.GetComponent<Image> ().enabled = true;;
+									potato2.GetComponent<Image> ().enabled = true;
 									GameObject.Find ("Gud (1)").GetComponent<ParticleSystem> ().Play ();
 									GameObject.Find("sparkleSound").GetComponent<AudioSource>().Play();
 									GameObject.Find("pipe").transform.DOLocalMoveY(.06f,1f).OnComplete (() => {
