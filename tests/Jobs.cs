@@ -5,7 +5,7 @@ using Xunit;
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
 /// <summary>
-/// Each job of the plan, played by the player stand-in on a script of its own in scripts/.
+/// The menu, each stage and the closing scene, played by the player stand-in on a script of its own in scripts/.
 /// </summary>
 public class Jobs {
 
@@ -39,78 +39,78 @@ public class Jobs {
 	}
 
 	[Fact]
-	public void J1_MenuPlayLoadsScene1ThroughLoadingScene () {
-		InOrder (Play ("menu.txt", "J1-menu-play.txt"), "particles play Liberate_02 Butterfly", "scene LoadingScene", "scene Scene1");
+	public void MenuPlayLoadsScene1ThroughLoadingScene () {
+		InOrder (Play ("menu.txt", "menu-play.txt"), "particles play Liberate_02 Butterfly", "scene LoadingScene", "scene Scene1");
 	}
 
 	[Fact]
-	public void J2_MenuRateUsOpensTheStorePageAndTapsBesideDoNothing () {
-		string output = Play ("menu.txt", "J2-menu-rate.txt");
+	public void MenuRateUsOpensTheStorePageAndTapsBesideDoNothing () {
+		string output = Play ("menu.txt", "menu-rate.txt");
 		InOrder (output, "scene MainScene", "audio play clickSound", "particles play Liberate_02 Butterfly", "url https://play.google.com/store/apps/details?id=com.example.funapp&hl=en");
 		Assert.Single (output.Split ('\n'), line => line.StartsWith ("audio play clickSound"));
 	}
 
 	[Fact]
-	public void J3_MenuMoreFunOpensTheDeveloperPage () {
-		InOrder (Play ("menu.txt", "J3-menu-more.txt"), "url https://play.google.com/store/apps/developer?id=Example%20Studio&hl=en");
+	public void MenuMoreFunOpensTheDeveloperPage () {
+		InOrder (Play ("menu.txt", "menu-more.txt"), "url https://play.google.com/store/apps/developer?id=Example%20Studio&hl=en");
 	}
 
 	[Fact]
-	public void J12_LastSceneBikeMovesWhileHeldAndHomeGoesToTheMenu () {
-		InOrder (Play ("J12-last-scene.txt"), "audio play single clap", "audio stop single clap",
+	public void LastSceneBikeMovesWhileHeldAndHomeGoesToTheMenu () {
+		InOrder (Play ("last-scene.txt"), "audio play single clap", "audio stop single clap",
 			"audio play bikeSound", "background at -2.1 0 scale 1 1 rot 0 sprite on animator on", "tyer at 0 0 scale 1 1 rot 210 sprite on animator on",
 			"audio stop bikeSound", "background at -2.17 0 scale 1 1 rot 0 sprite on animator on", "scene LoadingScene", "scene MainScene");
 	}
 
 	[Fact]
-	public void J13_EscapeInAStageGoesToTheMenu () {
-		InOrder (Play ("J13-escape.txt"), "scene Scene5", "scene MainScene", "bgSound at 0 0 scale 1 1 rot 0 sprite on animator on",
+	public void EscapeInAStageGoesToTheMenu () {
+		InOrder (Play ("escape.txt"), "scene Scene5", "scene MainScene", "bgSound at 0 0 scale 1 1 rot 0 sprite on animator on",
 			"scene LastScene", "scene MainScene", "bgSound at 0 0 scale 1 1 rot 0 sprite on animator on");
 	}
 
 	[Fact]
-	public void J4_Scene1PlantingEndsInScene2 () {
-		InOrder (Play ("scene1.txt", "J4-scene1.txt"), "log condition 1", "log condition 2", "particles play seedParticles", "particles play shower_particl1",
+	public void Scene1PlantingEndsInScene2 () {
+		InOrder (Play ("scene1.txt", "scene1-planting.txt"), "log condition 1", "log condition 2", "particles play seedParticles", "particles play shower_particl1",
 			"particles play Gud (2)", "particles play Gud (3)", "audio play time to decorate the plants", "audio play conveyer-belt",
 			"log count val : 16", "p8 at 7.77 -1.52 scale 1 1 rot 0 sprite on animator on", "particles play Liberate_02 Butterfly", "scene Scene2");
 	}
 
 	[Fact]
-	public void J5_Scene2HarvestEndsInScene3 () {
-		InOrder (Play ("J5-scene2.txt"), "particles play Gud", "particles play Gud (1)", "audio play cart moving", "audio stop cart moving", "scene Scene3");
+	public void Scene2HarvestEndsInScene3 () {
+		InOrder (Play ("scene2-harvest.txt"), "particles play Gud", "particles play Gud (1)", "audio play cart moving", "audio stop cart moving", "scene Scene3");
 	}
 
 	[Fact]
-	public void J6_Scene3WashingEndsInScene4ThroughLoadingScene () {
-		InOrder (Play ("J6-scene3.txt"), "audio stop water-fall-sound", "audio stop water-fall-sound (1)", "audio stop water-fall-sound (2)",
+	public void Scene3WashingEndsInScene4ThroughLoadingScene () {
+		InOrder (Play ("scene3-washing.txt"), "audio stop water-fall-sound", "audio stop water-fall-sound (1)", "audio stop water-fall-sound (2)",
 			"particles play bubbles_particals", "audio play brush machineSound", "audio stop brush machineSound", "scene LoadingScene", "scene Scene4");
 	}
 
 	[Fact]
-	public void J7_Scene4PeelingEndsInScene5 () {
-		InOrder (Play ("J7-scene4.txt"), "log countProcess1", "log countProcess5", "particles play Gud", "scene Scene5");
+	public void Scene4PeelingEndsInScene5 () {
+		InOrder (Play ("scene4-peeling.txt"), "log countProcess1", "log countProcess5", "particles play Gud", "scene Scene5");
 	}
 
 	[Fact]
-	public void J8_Scene5SlicingEndsInScene6 () {
-		InOrder (Play ("J8-scene5.txt"), "particles play Gud (1)", "audio play cuttingMachineSound", "audio stop cuttingMachineSound",
+	public void Scene5SlicingEndsInScene6 () {
+		InOrder (Play ("scene5-slicing.txt"), "particles play Gud (1)", "audio play cuttingMachineSound", "audio stop cuttingMachineSound",
 			"particles play Gud (1)", "audio play cuttingMachineSound", "audio stop cuttingMachineSound", "scene Scene6");
 	}
 
 	[Fact]
-	public void J9_Scene6SeasoningEndsInScene7ThroughLoadingScene () {
-		InOrder (Play ("J9-scene6.txt"), "particles play Steam", "particles play saltParticles", "particles play black-paperParticles",
+	public void Scene6SeasoningEndsInScene7ThroughLoadingScene () {
+		InOrder (Play ("scene6-seasoning.txt"), "particles play Steam", "particles play saltParticles", "particles play black-paperParticles",
 			"particles stop Steam", "particles stop saltParticles", "particles stop black-paperParticles", "scene LoadingScene", "scene Scene7");
 	}
 
 	[Fact]
-	public void J10_Scene7FryingEndsInScene8 () {
-		InOrder (Play ("J10-scene7.txt"), "audio play water-fall-sound", "audio stop water-fall-sound", "audio play fryingSound", "audio stop fryingSound", "scene Scene8");
+	public void Scene7FryingEndsInScene8 () {
+		InOrder (Play ("scene7-frying.txt"), "audio play water-fall-sound", "audio stop water-fall-sound", "audio play fryingSound", "audio stop fryingSound", "scene Scene8");
 	}
 
 	[Fact]
-	public void J11_Scene8PackingEndsInLastScene () {
-		InOrder (Play ("scene8.txt", "J11-scene8.txt"), "log countProcess1", "particles play Gud", "log countProcess2", "particles play Gud (1)",
+	public void Scene8PackingEndsInLastScene () {
+		InOrder (Play ("scene8.txt", "scene8-packing.txt"), "log countProcess1", "particles play Gud", "log countProcess2", "particles play Gud (1)",
 			"log countProcess3", "particles play Gud (2)", "scene LastScene");
 	}
 }
